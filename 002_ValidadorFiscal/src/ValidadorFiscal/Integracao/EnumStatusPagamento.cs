@@ -1,0 +1,11 @@
+using ValidadorFiscal.Integracao;
+
+namespace ValidadorFiscal.Integracao
+{
+	public enum EnumStatusPagamento
+	{
+		EnviadoAoValidador,
+		SalvoEmArmazenamentoLocal,
+		Erro
+	}
+}
