@@ -113,9 +113,8 @@ namespace IntegradorNFCE
                 VersionMapper.Apply(requisicao, versaoDados);
                 StateCodeMapper.Apply(requisicao, cUF);
                 ServiceTypeMapper.Apply(requisicao, StringCatalog.Get(1));
-                // The production event method uses the same operation key. Only the Test builder
-                // call below marks this request for the test service.
-                OperationMapper.Apply(requisicao, StringCatalog.Get(127));
+                // The test event's own operation key, which the catch below logs under too.
+                OperationMapper.Apply(requisicao, StringCatalog.Get(475));
                 ResponseFormatMapper.Apply(requisicao, StringCatalog.Get(71));
                 PayloadMapper.Apply(requisicao, dados);
                 NfceNumberMapper.Apply(requisicao, NumeroNFCe);

@@ -124,9 +124,6 @@ namespace IntegradorNFCE
                 VersionMapper.Apply(requisicao, versaoDados);
                 StateCodeMapper.Apply(requisicao, cUF);
                 ServiceTypeMapper.Apply(requisicao, StringCatalog.Get(1));
-                // The production and test event methods share this operation key, whereas the
-                // other operations use different keys per environment. Only the builder call
-                // separates the two environments here.
                 OperationMapper.Apply(requisicao, StringCatalog.Get(127));
                 ResponseFormatMapper.Apply(requisicao, StringCatalog.Get(71));
                 PayloadMapper.Apply(requisicao, dados);

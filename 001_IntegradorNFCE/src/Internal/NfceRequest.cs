@@ -156,8 +156,8 @@ namespace IntegradorNFCE.Internal
         }
 
         /// <summary>
-        /// The lowercase component, method and parameters properties are set by none of the shown
-        /// methods.
+        /// The lowercase component and parameters properties are set by none of the shown methods;
+        /// method holds the operation.
         /// </summary>
         private string componentValue;
 

@@ -1,4 +1,5 @@
 using System;
+using IntegradorNFCE.Internal;
 using RestSharp;
 using ValidadorFiscal.Integracao;
 
@@ -10,9 +11,9 @@ namespace CardPayments
         {
             try
             {
-                // The route goes straight after the port colon, so it must start with the port,
-                // e.g. "5000/pagamento".
-                var client = new RestClient("http://localhost:" + route + "");
+                // The validator's port (VALIDADOR_FISCAL_PORTA, 5000 when unset) goes between the
+                // colon and the route, e.g. "api/Pagamento".
+                var client = new RestClient("http://localhost:" + (Environment.GetEnvironmentVariable("VALIDADOR_FISCAL_PORTA") ?? "5000") + "/" + route);
                 var request = new RestRequest(method) { RequestFormat = DataFormat.Json };
                 request.Timeout = request.ReadWriteTimeout = 120000;
 
@@ -26,9 +27,9 @@ namespace CardPayments
                     }
                     else
                     {
-                        // For GET, body must enumerate items with Key and Value, such as a
-                        // dictionary, and each item becomes a query parameter.
-                        foreach (var parametro in body)
+                        // For GET, each property of body (an anonymous object, for instance)
+                        // becomes a query parameter.
+                        foreach (var parametro in Newtonsoft.Json.Linq.JObject.FromObject((object)body))
                         {
                             request.AddParameter(parametro.Key, parametro.Value);
                         }
@@ -46,8 +47,8 @@ namespace CardPayments
             catch (Exception erro)
             {
                 // Failures are logged and null is returned, so callers must check for null.
-                String mensagemErro = ExceptionHandler.getDescription(erro);
-                HealthChecker.RegistrarFalha(mensagemErro);
+                String mensagemErro = ExceptionFormatter.Format(erro);
+                ErrorLogger.Log(mensagemErro, nameof(RequestSender), nameof(GetRequest));
                 return null;
             }
         }

@@ -13,6 +13,16 @@ namespace ValidadorFiscal.Integracao
 		private decimal valorPagamento;
 		private int idFila;
 		private string tipo;
+		private string codigoSituacaoPagamento;
+		private string situacaoPagamento;
+		private string dataFechamentoHoraFechamento;
+		private string dataPeriodo;
+		private int codigoPeriodo;
+		private string situacaoPeriodo;
+		private string retencaoISSQNCalculada;
+		private string retencaoISSQNPositiva;
+		private string dataCalculoRetencao;
+		private decimal retencaoISSQN;
 
 		public ConfirmacaoPagamento()
 		{
@@ -147,6 +157,126 @@ namespace ValidadorFiscal.Integracao
 			set
 			{
 				this.tipo = value;
+			}
+		}
+
+		public string CodigoSituacaoPagamento
+		{
+			get
+			{
+				return this.codigoSituacaoPagamento;
+			}
+			set
+			{
+				this.codigoSituacaoPagamento = value;
+			}
+		}
+
+		public string SituacaoPagamento
+		{
+			get
+			{
+				return this.situacaoPagamento;
+			}
+			set
+			{
+				this.situacaoPagamento = value;
+			}
+		}
+
+		public string DataFechamentoHoraFechamento
+		{
+			get
+			{
+				return this.dataFechamentoHoraFechamento;
+			}
+			set
+			{
+				this.dataFechamentoHoraFechamento = value;
+			}
+		}
+
+		public string DataPeriodo
+		{
+			get
+			{
+				return this.dataPeriodo;
+			}
+			set
+			{
+				this.dataPeriodo = value;
+			}
+		}
+
+		public int CodigoPeriodo
+		{
+			get
+			{
+				return this.codigoPeriodo;
+			}
+			set
+			{
+				this.codigoPeriodo = value;
+			}
+		}
+
+		public string SituacaoPeriodo
+		{
+			get
+			{
+				return this.situacaoPeriodo;
+			}
+			set
+			{
+				this.situacaoPeriodo = value;
+			}
+		}
+
+		public string RetencaoISSQNCalculada
+		{
+			get
+			{
+				return this.retencaoISSQNCalculada;
+			}
+			set
+			{
+				this.retencaoISSQNCalculada = value;
+			}
+		}
+
+		public string RetencaoISSQNPositiva
+		{
+			get
+			{
+				return this.retencaoISSQNPositiva;
+			}
+			set
+			{
+				this.retencaoISSQNPositiva = value;
+			}
+		}
+
+		public string DataCalculoRetencao
+		{
+			get
+			{
+				return this.dataCalculoRetencao;
+			}
+			set
+			{
+				this.dataCalculoRetencao = value;
+			}
+		}
+
+		public decimal RetencaoISSQN
+		{
+			get
+			{
+				return this.retencaoISSQN;
+			}
+			set
+			{
+				this.retencaoISSQN = value;
 			}
 		}
 	}

@@ -6,6 +6,7 @@ namespace ValidadorFiscal.Integracao
 	{
 		EnviadoAoValidador,
 		SalvoEmArmazenamentoLocal,
-		Erro
+		Erro,
+		JaEnviadoValidadorFiscal
 	}
 }

@@ -40,7 +40,7 @@ namespace ValidadorFiscal.Integracao
 		{
 			this.idPagamento = id;
 			this.statusPagamento = statusPagamento.ToString();
-			A.hf.apj(this, this.ObterMensagem(statusPagamento));
+			this.Mensagem = this.ObterMensagem(statusPagamento);
 		}
 
 		private string ObterMensagem(EnumStatusPagamento status)
@@ -49,11 +49,11 @@ namespace ValidadorFiscal.Integracao
 			{
 			case EnumStatusPagamento.EnviadoAoValidador:
 				{
-					return A.hv.aqo(A.k.sg(20000), this.IdPagamento);
+					return string.Format(A.k.sg(20000), this.IdPagamento);
 				}
 			case EnumStatusPagamento.SalvoEmArmazenamentoLocal:
 				{
-					return A.hv.aqo(A.k.sg(20274), this.IdPagamento);
+					return string.Format(A.k.sg(20274), this.IdPagamento);
 				}
 			case EnumStatusPagamento.Erro:
 				{

@@ -1,4 +1,5 @@
 using CardPayments;
+using IntegradorNFCE.Internal;
 using RestSharp;
 using System;
 using System.Collections.Generic;
@@ -38,7 +39,7 @@ namespace ValidadorFiscal.Integracao
             {
                 CheckModel(pagamento);
 
-                IRestResponse restResponse = ClienteApi.InvokeRestMethod(
+                IRestResponse restResponse = RequestSender.GetRequest(
                     ChaveAcessoValidador,
                     "api/Pagamento",
                     ConverterDadosParaFormatoApi(pagamento));
@@ -52,11 +53,11 @@ namespace ValidadorFiscal.Integracao
                     // throwing.
                     if (validadorReturn["IdFilaImportacao"].ToString() != "0")
                     {
-                        return new RetornoPagamento(int.Parse(validadorReturn["IdFilaImportacao"].ToString()), EnumStatusPagamento.EnviadoValidadorFiscal);
+                        return new RetornoPagamento(int.Parse(validadorReturn["IdFilaImportacao"].ToString()), EnumStatusPagamento.EnviadoAoValidador);
                     }
                 }
 
-                Logger.GravarLog(
+                ErrorLogger.Log(
                     "Não foi possível estabelecer uma conexão com o Validador Fiscal" + Environment.NewLine +
                     "Conteúdo: " + restResponse.Content + Environment.NewLine +
                     "StatusCode: " + restResponse.StatusCode + Environment.NewLine +
@@ -67,18 +68,18 @@ namespace ValidadorFiscal.Integracao
                 // The id returned here comes from local storage, not from the service. The Status
                 // field tells the two kinds of id apart.
                 var armazenamentoLocal = new StartupChecker();
-                return new RetornoPagamento(armazenamentoLocal.ArmazenarPagamentoLocalmente(pagamento), EnumStatusPagamento.ArmazenadoLocalmente);
+                return new RetornoPagamento(armazenamentoLocal.ArmazenarPagamentoLocalmente(pagamento), EnumStatusPagamento.SalvoEmArmazenamentoLocal);
             }
             catch (ValidadorFiscalException ex)
             {
-                Logger.GravarLog(ex.Message, nameof(ValidadorFiscal), nameof(EnviarPagamento));
+                ErrorLogger.Log(ex.Message, nameof(ValidadorFiscal), nameof(EnviarPagamento));
                 throw new Exception("Os dados informados são inválidos", ex);
             }
             catch (Exception ex)
             {
                 // Callers receive only the message text here; the original exception type is not
                 // carried over.
-                Logger.GravarLog(ex.Message, nameof(ValidadorFiscal), nameof(EnviarPagamento));
+                ErrorLogger.Log(ex.Message, nameof(ValidadorFiscal), nameof(EnviarPagamento));
                 throw new Exception(ex.Message);
             }
         }
@@ -89,7 +90,7 @@ namespace ValidadorFiscal.Integracao
             {
                 CheckModel(taxReceipt);
 
-                var restResponse = ClienteApi.InvokeRestMethod(
+                var restResponse = RequestSender.GetRequest(
                     ChaveAcessoValidador,
                     "api/Pagamento/EnviarPagamento",
                     ConverterDadosParaFormatoApi(taxReceipt));
@@ -110,12 +111,12 @@ namespace ValidadorFiscal.Integracao
             }
             catch (ValidadorFiscalException ex)
             {
-                Logger.GravarLog(ex.Message, nameof(ValidadorFiscal), nameof(EnviarRecebimentoTaxa));
+                ErrorLogger.Log(ex.Message, nameof(ValidadorFiscal), nameof(EnviarRecebimentoTaxa));
                 throw new Exception("Os dados informados são inválidos", ex);
             }
             catch (Exception ex)
             {
-                Logger.GravarLog(ex.Message, nameof(ValidadorFiscal), nameof(EnviarRecebimentoTaxa));
+                ErrorLogger.Log(ex.Message, nameof(ValidadorFiscal), nameof(EnviarRecebimentoTaxa));
                 throw new Exception(ex.Message);
             }
         }
@@ -130,7 +131,7 @@ namespace ValidadorFiscal.Integracao
             {
                 CheckModel(paymentFiscal);
 
-                var restResponse = ClienteApi.InvokeRestMethod(
+                var restResponse = RequestSender.GetRequest(
                     ChaveAcessoValidador,
                     "api/Pagamento/RespostaFiscal",
                     ConverterDadosParaFormatoApi(paymentFiscal));
@@ -148,12 +149,12 @@ namespace ValidadorFiscal.Integracao
             }
             catch (ValidadorFiscalException ex)
             {
-                Logger.GravarLog(ex.Message, nameof(ValidadorFiscal), nameof(RespostaFiscal));
+                ErrorLogger.Log(ex.Message, nameof(ValidadorFiscal), nameof(RespostaFiscal));
                 throw new Exception("Os dados informados são inválidos", ex);
             }
             catch (Exception ex)
             {
-                Logger.GravarLog(ex.Message, nameof(ValidadorFiscal), nameof(RespostaFiscal));
+                ErrorLogger.Log(ex.Message, nameof(ValidadorFiscal), nameof(RespostaFiscal));
                 throw new Exception(ex.Message);
             }
         }
@@ -162,7 +163,7 @@ namespace ValidadorFiscal.Integracao
         {
             try
             {
-                var restResponse = ClienteApi.InvokeRestMethod(
+                var restResponse = RequestSender.GetRequest(
                     ChaveAcessoValidador,
                     "api/Pagamento/StatusPagamento",
                     ConverterDadosParaFormatoApi(statusPagamento));
@@ -182,12 +183,12 @@ namespace ValidadorFiscal.Integracao
             }
             catch (ValidadorFiscalException ex)
             {
-                Logger.GravarLog(ex.Message, nameof(ValidadorFiscal), nameof(EnviarStatusPagamento));
+                ErrorLogger.Log(ex.Message, nameof(ValidadorFiscal), nameof(EnviarStatusPagamento));
                 throw new Exception("Os dados informados são inválidos", ex);
             }
             catch (Exception ex)
             {
-                Logger.GravarLog(ex.Message, nameof(ValidadorFiscal), nameof(EnviarStatusPagamento));
+                ErrorLogger.Log(ex.Message, nameof(ValidadorFiscal), nameof(EnviarStatusPagamento));
                 throw new Exception(ex.Message);
             }
         }
@@ -212,9 +213,9 @@ namespace ValidadorFiscal.Integracao
                     // payment ends the loop, so the rest wait for a later run.
                     var resultado = EnviarPagamento(pagamento);
                     // Statuses are compared as strings. JaEnviadoValidadorFiscal is accepted here,
-                    // although EnviarPagamento only returns EnviadoValidadorFiscal or
-                    // ArmazenadoLocalmente.
-                    if (resultado.Status.ToString() == EnumStatusPagamento.EnviadoValidadorFiscal.ToString() || resultado.Status.ToString() == EnumStatusPagamento.JaEnviadoValidadorFiscal.ToString())
+                    // although EnviarPagamento only returns EnviadoAoValidador or
+                    // SalvoEmArmazenamentoLocal.
+                    if (resultado.StatusPagamento == EnumStatusPagamento.EnviadoAoValidador.ToString() || resultado.StatusPagamento == EnumStatusPagamento.JaEnviadoValidadorFiscal.ToString())
                     {
                         // The stored row is removed by IdArmazenamentoLocal together with
                         // CodigoMesAno, so both must survive the round trip through storage.
@@ -224,7 +225,7 @@ namespace ValidadorFiscal.Integracao
             }
             catch (Exception ex)
             {
-                Logger.GravarLog(ex.Message, nameof(ValidadorFiscal), nameof(EnviarPagamentosEmArmazenamentoLocal));
+                ErrorLogger.Log(ex.Message, nameof(ValidadorFiscal), nameof(EnviarPagamentosEmArmazenamentoLocal));
                 throw new Exception("Erro ao tentar ler o banco de dados local", ex);
             }
         }
@@ -242,7 +243,7 @@ namespace ValidadorFiscal.Integracao
             }
             catch (Exception ex)
             {
-                Logger.GravarLog(ex.Message, nameof(ValidadorFiscal), nameof(RecuperarDadosLocaisEnviadosParaValidadorFiscal));
+                ErrorLogger.Log(ex.Message, nameof(ValidadorFiscal), nameof(RecuperarDadosLocaisEnviadosParaValidadorFiscal));
                 return new List<Pagamento>();
             }
         }
@@ -256,7 +257,7 @@ namespace ValidadorFiscal.Integracao
         {
             try
             {
-                IRestResponse restResponse = ClienteApi.InvokeRestMethod(
+                IRestResponse restResponse = RequestSender.GetRequest(
                     ChaveAcessoValidador,
                     "api/Pagamento/VerificarStatusValidador",
                     new { idFila, cnpj },
@@ -325,7 +326,7 @@ namespace ValidadorFiscal.Integracao
             }
             catch (Exception ex)
             {
-                Logger.GravarLog(ex.Message, nameof(ValidadorFiscal), nameof(VerificarStatusValidador));
+                ErrorLogger.Log(ex.Message, nameof(ValidadorFiscal), nameof(VerificarStatusValidador));
             }
 
             return new ConfirmacaoPagamento
@@ -368,8 +369,8 @@ namespace ValidadorFiscal.Integracao
             }
             catch (Exception ex)
             {
-                Logger.GravarLog("ValidadorFiscal - " + ex, nameof(ValidadorFiscal), nameof(CheckReturn));
-                Logger.GravarLog("ValidadorFiscal - " + response, nameof(ValidadorFiscal), nameof(CheckReturn));
+                ErrorLogger.Log("ValidadorFiscal - " + ex, nameof(ValidadorFiscal), nameof(CheckReturn));
+                ErrorLogger.Log("ValidadorFiscal - " + response, nameof(ValidadorFiscal), nameof(CheckReturn));
                 throw new Exception(response);
             }
 
@@ -520,7 +521,7 @@ namespace ValidadorFiscal.Integracao
         {
             try
             {
-                IRestResponse restResponse = ClienteApi.InvokeRestMethod(
+                IRestResponse restResponse = RequestSender.GetRequest(
                     ChaveAcessoValidador,
                     "api/Pagamento/VerificarConectividadeApiSigefisc",
                     new { },
@@ -534,7 +535,7 @@ namespace ValidadorFiscal.Integracao
             }
             catch (Exception ex)
             {
-                Logger.GravarLog(ex.Message, nameof(ValidadorFiscal), nameof(VerificarSeApiEstaAcessivel));
+                ErrorLogger.Log(ex.Message, nameof(ValidadorFiscal), nameof(VerificarSeApiEstaAcessivel));
                 return false;
             }
 
