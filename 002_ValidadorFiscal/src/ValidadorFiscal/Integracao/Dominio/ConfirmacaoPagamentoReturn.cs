@@ -7,8 +7,7 @@ namespace ValidadorFiscal.Integracao.Dominio
     /// <summary>
     /// Property names are the JSON keys exactly as the service sends them, since no JsonProperty
     /// attributes rename them. A key missing from the reply leaves its string null and paymentValue
-    /// at 0. paymentValue is a float, exact to about seven significant digits, so 1234567.89 is
-    /// stored as 1234567.875.
+    /// at 0.
     /// </summary>
     public class ConfirmacaoPagamentoReturn
     {
@@ -47,7 +46,7 @@ namespace ValidadorFiscal.Integracao.Dominio
         /// <summary>
         /// Valor efetivo da transação.
         /// </summary>
-        public float paymentValue { get; set; }
+        public decimal paymentValue { get; set; }
         /// <summary>
         /// Identificador da chamada definido pela sua aplicação e informado no momento da criação das cobranças.
         /// </summary>
