@@ -67,7 +67,7 @@ namespace ValidadorFiscal.Integracao
 
                 // The id returned here comes from local storage, not from the service. The Status
                 // field tells the two kinds of id apart.
-                var armazenamentoLocal = new StartupChecker();
+                var armazenamentoLocal = new ArmazenamentoLocal();
                 return new RetornoPagamento(armazenamentoLocal.ArmazenarPagamentoLocalmente(pagamento), EnumStatusPagamento.SalvoEmArmazenamentoLocal);
             }
             catch (ValidadorFiscalException ex)
@@ -204,7 +204,7 @@ namespace ValidadorFiscal.Integracao
                     return;
                 }
 
-                var armazenamentoLocal = new StartupChecker();
+                var armazenamentoLocal = new ArmazenamentoLocal();
                 var pagamentos = armazenamentoLocal.ObterPagamentosArmazenadosLocalmente();
                 foreach (var pagamento in pagamentos)
                 {
@@ -238,7 +238,7 @@ namespace ValidadorFiscal.Integracao
         {
             try
             {
-                var armazenamentoLocal = new StartupChecker();
+                var armazenamentoLocal = new ArmazenamentoLocal();
                 return armazenamentoLocal.ObterPagamentosEnviadosParaValidadorFiscal();
             }
             catch (Exception ex)

@@ -11,7 +11,7 @@ namespace ValidadorFiscal.Integracao
     /// ArmazenamentoLocal/pagamentos.json beside the assembly, and stay there as sent once they
     /// reach the validator.
     /// </summary>
-    internal sealed class StartupChecker
+    internal sealed class ArmazenamentoLocal
     {
         private static readonly object trava = new object();
 
@@ -75,7 +75,7 @@ namespace ValidadorFiscal.Integracao
         {
             get
             {
-                return Path.Combine(Path.GetDirectoryName(typeof(StartupChecker).Assembly.Location), "ArmazenamentoLocal", "pagamentos.json");
+                return Path.Combine(Path.GetDirectoryName(typeof(ArmazenamentoLocal).Assembly.Location), "ArmazenamentoLocal", "pagamentos.json");
             }
         }
 
