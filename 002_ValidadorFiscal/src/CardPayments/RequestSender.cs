@@ -7,7 +7,7 @@ namespace CardPayments
 {
     internal sealed class RequestSender
     {
-        internal static IRestResponse GetRequest(string apiKey, string route, dynamic body, Method method = Method.POST, string uri = null)
+        internal static IRestResponse InvokeRestMethod(string apiKey, string route, dynamic body, Method method = Method.POST, string uri = null)
         {
             try
             {
@@ -48,7 +48,7 @@ namespace CardPayments
             {
                 // Failures are logged and null is returned, so callers must check for null.
                 String mensagemErro = ExceptionFormatter.Format(erro);
-                ErrorLogger.Log(mensagemErro, nameof(RequestSender), nameof(GetRequest));
+                ErrorLogger.Log(mensagemErro, nameof(RequestSender), nameof(InvokeRestMethod));
                 return null;
             }
         }

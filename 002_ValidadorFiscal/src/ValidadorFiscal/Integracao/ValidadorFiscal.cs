@@ -39,7 +39,7 @@ namespace ValidadorFiscal.Integracao
             {
                 CheckModel(pagamento);
 
-                IRestResponse restResponse = RequestSender.GetRequest(
+                IRestResponse restResponse = RequestSender.InvokeRestMethod(
                     ChaveAcessoValidador,
                     "api/Pagamento",
                     ConverterDadosParaFormatoApi(pagamento));
@@ -90,7 +90,7 @@ namespace ValidadorFiscal.Integracao
             {
                 CheckModel(taxReceipt);
 
-                var restResponse = RequestSender.GetRequest(
+                var restResponse = RequestSender.InvokeRestMethod(
                     ChaveAcessoValidador,
                     "api/Pagamento/EnviarPagamento",
                     ConverterDadosParaFormatoApi(taxReceipt));
@@ -131,7 +131,7 @@ namespace ValidadorFiscal.Integracao
             {
                 CheckModel(paymentFiscal);
 
-                var restResponse = RequestSender.GetRequest(
+                var restResponse = RequestSender.InvokeRestMethod(
                     ChaveAcessoValidador,
                     "api/Pagamento/RespostaFiscal",
                     ConverterDadosParaFormatoApi(paymentFiscal));
@@ -163,7 +163,7 @@ namespace ValidadorFiscal.Integracao
         {
             try
             {
-                var restResponse = RequestSender.GetRequest(
+                var restResponse = RequestSender.InvokeRestMethod(
                     ChaveAcessoValidador,
                     "api/Pagamento/StatusPagamento",
                     ConverterDadosParaFormatoApi(statusPagamento));
@@ -257,7 +257,7 @@ namespace ValidadorFiscal.Integracao
         {
             try
             {
-                IRestResponse restResponse = RequestSender.GetRequest(
+                IRestResponse restResponse = RequestSender.InvokeRestMethod(
                     ChaveAcessoValidador,
                     "api/Pagamento/VerificarStatusValidador",
                     new { idFila, cnpj },
@@ -469,26 +469,26 @@ namespace ValidadorFiscal.Integracao
         /// EnviarStatusPagamento has no CheckModel step, so a null status reaches the request as a
         /// null payload.
         /// </summary>
-        private static dynamic ConverterDadosParaFormatoApi(StatusPagamento paymentFiscal)
+        private static dynamic ConverterDadosParaFormatoApi(StatusPagamento statusPagamento)
         {
-            if (paymentFiscal == null)
+            if (statusPagamento == null)
             {
                 return null;
             }
 
             return new
             {
-                paymentFiscal.IdPagamento,
-                paymentFiscal.CodigoSituacaoPagamento,
-                paymentFiscal.SituacaoPagamento,
-                paymentFiscal.DataFechamentoHoraFechamento,
-                paymentFiscal.CodigoPeriodo,
-                paymentFiscal.SituacaoPeriodo,
-                paymentFiscal.RetencaoISSQNCalculada,
-                paymentFiscal.RetencaoISSQNPositiva,
-                paymentFiscal.RetencaoISSQN,
-                paymentFiscal.DataCalculoRetencao,
-                paymentFiscal.DataValidacaoRetencao
+                statusPagamento.IdPagamento,
+                statusPagamento.CodigoSituacaoPagamento,
+                statusPagamento.SituacaoPagamento,
+                statusPagamento.DataFechamentoHoraFechamento,
+                statusPagamento.CodigoPeriodo,
+                statusPagamento.SituacaoPeriodo,
+                statusPagamento.RetencaoISSQNCalculada,
+                statusPagamento.RetencaoISSQNPositiva,
+                statusPagamento.RetencaoISSQN,
+                statusPagamento.DataCalculoRetencao,
+                statusPagamento.DataValidacaoRetencao
             };
         }
 
@@ -521,7 +521,7 @@ namespace ValidadorFiscal.Integracao
         {
             try
             {
-                IRestResponse restResponse = RequestSender.GetRequest(
+                IRestResponse restResponse = RequestSender.InvokeRestMethod(
                     ChaveAcessoValidador,
                     "api/Pagamento/VerificarConectividadeApiSigefisc",
                     new { },
