@@ -64,9 +64,9 @@ namespace IntegradorNFCE
 
                 // Serialized after all mappers have run; later changes to the request would not be
                 // sent.
-                string envelope = RequestSerializer.Serialize(requisicao);
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
                 // Routes the request to the test-service authorization builder.
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestAuthorizeBatch(envelope));
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestAuthorizeBatch(requisicaoSerializada));
 
                 #endregion
 
@@ -121,8 +121,8 @@ namespace IntegradorNFCE
                 NfceDateMapper.Apply(requisicao, DataHoraNFCeGerado);
                 NfceValueMapper.Apply(requisicao, ValorNFCe);
 
-                string envelope = RequestSerializer.Serialize(requisicao);
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestReceiveEvent(envelope));
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestReceiveEvent(requisicaoSerializada));
 
                 #endregion
 
@@ -173,8 +173,8 @@ namespace IntegradorNFCE
                 ResponseFormatMapper.Apply(requisicao, StringCatalog.Get(71));
                 PayloadMapper.Apply(requisicao, dados);
 
-                string envelope = RequestSerializer.Serialize(requisicao);
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestAuthorizeZippedBatch(envelope));
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestAuthorizeZippedBatch(requisicaoSerializada));
 
                 #endregion
 
@@ -223,8 +223,8 @@ namespace IntegradorNFCE
                 ResponseFormatMapper.Apply(requisicao, StringCatalog.Get(71));
                 PayloadMapper.Apply(requisicao, dados);
 
-                string envelope = RequestSerializer.Serialize(requisicao);
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestBatchAuthorizationResult(envelope));
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestBatchAuthorizationResult(requisicaoSerializada));
 
                 #endregion
 
@@ -277,8 +277,8 @@ namespace IntegradorNFCE
                 NfceDateMapper.Apply(requisicao, DataHoraNFCeGerado);
                 NfceValueMapper.Apply(requisicao, ValorNFCe);
 
-                string envelope = RequestSerializer.Serialize(requisicao);
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestDisableNumbers(envelope));
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestDisableNumbers(requisicaoSerializada));
 
                 #endregion
 
@@ -327,8 +327,8 @@ namespace IntegradorNFCE
                 ResponseFormatMapper.Apply(requisicao, StringCatalog.Get(71));
                 PayloadMapper.Apply(requisicao, dados);
 
-                string envelope = RequestSerializer.Serialize(requisicao);
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestQueryNfce(envelope));
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestQueryNfce(requisicaoSerializada));
 
                 #endregion
 
@@ -378,8 +378,8 @@ namespace IntegradorNFCE
                 ResponseFormatMapper.Apply(requisicao, StringCatalog.Get(71));
                 PayloadMapper.Apply(requisicao, dados);
 
-                string envelope = RequestSerializer.Serialize(requisicao);
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestServiceStatus(envelope));
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestServiceStatus(requisicaoSerializada));
 
                 #endregion
 
@@ -429,8 +429,8 @@ namespace IntegradorNFCE
                 ResponseFormatMapper.Apply(requisicao, StringCatalog.Get(71));
                 PayloadMapper.Apply(requisicao, dados);
 
-                string envelope = RequestSerializer.Serialize(requisicao);
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestQueryRegistry(envelope));
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.TestQueryRegistry(requisicaoSerializada));
 
                 #endregion
 

@@ -72,10 +72,10 @@ namespace IntegradorNFCE
 
                 // The request is serialized once, after every mapper has run. A mapper applied
                 // below this line would not reach the envelope.
-                string envelope = RequestSerializer.Serialize(requisicao);
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
                 // This builder member targets production. The Test* members used by
                 // MetodosNFCEHomologacao take the same serialized request for the test service.
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.AuthorizeBatch(envelope));
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.AuthorizeBatch(requisicaoSerializada));
 
                 #endregion
 
@@ -131,8 +131,8 @@ namespace IntegradorNFCE
                 NfceDateMapper.Apply(requisicao, DataHoraNFCeGerado);
                 NfceValueMapper.Apply(requisicao, ValorNFCe);
 
-                string envelope = RequestSerializer.Serialize(requisicao);
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.ReceiveEvent(envelope));
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.ReceiveEvent(requisicaoSerializada));
 
                 #endregion
 
@@ -182,10 +182,10 @@ namespace IntegradorNFCE
                 ResponseFormatMapper.Apply(requisicao, StringCatalog.Get(71));
                 PayloadMapper.Apply(requisicao, dados);
 
-                string envelope = RequestSerializer.Serialize(requisicao);
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
                 // dados is applied exactly as received; this method does no compression of its own
                 // before the builder call.
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.AuthorizeZippedBatch(envelope));
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.AuthorizeZippedBatch(requisicaoSerializada));
 
                 #endregion
 
@@ -235,8 +235,8 @@ namespace IntegradorNFCE
                 ResponseFormatMapper.Apply(requisicao, StringCatalog.Get(71));
                 PayloadMapper.Apply(requisicao, dados);
 
-                string envelope = RequestSerializer.Serialize(requisicao);
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.BatchAuthorizationResult(envelope));
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.BatchAuthorizationResult(requisicaoSerializada));
 
                 #endregion
 
@@ -290,8 +290,8 @@ namespace IntegradorNFCE
                 NfceDateMapper.Apply(requisicao, DataHoraNFCeGerado);
                 NfceValueMapper.Apply(requisicao, ValorNFCe);
 
-                string envelope = RequestSerializer.Serialize(requisicao);
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.DisableNumbers(envelope));
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.DisableNumbers(requisicaoSerializada));
 
                 #endregion
 
@@ -340,8 +340,8 @@ namespace IntegradorNFCE
                 ResponseFormatMapper.Apply(requisicao, StringCatalog.Get(71));
                 PayloadMapper.Apply(requisicao, dados);
 
-                string envelope = RequestSerializer.Serialize(requisicao);
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.QueryNfce(envelope));
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.QueryNfce(requisicaoSerializada));
 
                 #endregion
 
@@ -391,8 +391,8 @@ namespace IntegradorNFCE
                 ResponseFormatMapper.Apply(requisicao, StringCatalog.Get(71));
                 PayloadMapper.Apply(requisicao, dados);
 
-                string envelope = RequestSerializer.Serialize(requisicao);
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.ServiceStatus(envelope));
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.ServiceStatus(requisicaoSerializada));
 
                 #endregion
 
@@ -442,8 +442,8 @@ namespace IntegradorNFCE
                 ResponseFormatMapper.Apply(requisicao, StringCatalog.Get(71));
                 PayloadMapper.Apply(requisicao, dados);
 
-                string envelope = RequestSerializer.Serialize(requisicao);
-                return ResultEncoder.Encode(SoapEnvelopeBuilder.QueryRegistry(envelope));
+                string requisicaoSerializada = RequestSerializer.Serialize(requisicao);
+                return ResultEncoder.Encode(SoapEnvelopeBuilder.QueryRegistry(requisicaoSerializada));
 
                 #endregion
 
